@@ -29,7 +29,8 @@ public class PauseInGame : MonoBehaviour {
 			TweenAlpha.Begin (paused, 0.5f, 1);
 			TweenAlpha.Begin (glass, 0.7f, 0.7f);
 			
-			// Pausing mutes audio and shows the overlay. Time scale is left unchanged here.
+			// Pausing freezes the game, mutes audio and shows the overlay (its tweens run on unscaled time).
+			Time.timeScale = 0;
 			AudioListener.volume = 0;
 			pauseFrame = true;
 		}
@@ -41,6 +42,7 @@ public class PauseInGame : MonoBehaviour {
 			TweenAlpha.Begin (paused, 0.5f, 0);
 			// The glass hides instantly, with zero duration.
 			TweenAlpha.Begin (glass, 0, 0);
+			Time.timeScale = 1;
 			AudioListener.volume = 1;
 			pauseFrame = false;
 		}

@@ -10,6 +10,7 @@ public class mobile_control : MonoBehaviour {
 	public UILabel activeCar;
 	
 	public Color[] Colors;
+	public float turnRate = 90f;	// degrees a second at full wheel
 	
 	public const string interstital    = "YOUR_INTERSTITIAL_AD_UNIT_ID";
     public InterstitialAd interAd;
@@ -48,6 +49,12 @@ public class mobile_control : MonoBehaviour {
 		}
 	}
 	
+	
+	// GuiWheel's data, -1 to 1: turns the player car about its vertical axis.
+	void GetDataFromWheel(double data){
+		Transform car = PlayerCars[MainMenu.activeCar].transform;
+		car.localRotation = Quaternion.Euler(0f, (float)data * turnRate * Time.deltaTime, 0f) * car.localRotation;
+	}
 	
 	 private void ShowInterstitial()
         {
