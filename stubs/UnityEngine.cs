@@ -227,7 +227,7 @@ public static class Engine {
 	internal static readonly List<(MonoBehaviour b, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
 
 	// The old scene's objects go; statics and PlayerPrefs stay.
-	public static void Load(string name) {
+	static void Load(string name) {
 		objects.Clear();
 		invokes.Clear();
 		Application.loadedLevel = Array.IndexOf(scenes, name);
