@@ -121,12 +121,10 @@ public static class Host {
 		main.layer = UI;
 		main.transform.localPosition = new Vector3(-0.5f, 0, 0);
 		main.AddComponent<WindowAutoYaw>();
+		(menu.main, menu.level, menu.car, menu.sett) = (main, level, car, sett);
 		MenuNav Nav(string name, GameObject parent) {
 			MenuNav nav = Button<MenuNav>(name, parent);
-			nav.main = menu.main = main;
-			nav.level = menu.level = level;
-			nav.car = menu.car = car;
-			nav.sett = menu.sett = sett;
+			(nav.main, nav.level, nav.car, nav.sett) = (main, level, car, sett);
 			return nav;
 		}
 		Nav("Start", main);
