@@ -15,8 +15,8 @@ public class GuiWheel : MonoBehaviour
 	 float data = InputManager.GetAxis("steeringWheel", "Horizontal");
 		// wheel was released: start returning it to the middle
 	    if(prevData != 0 && data == 0) move_to_zero = true; 
-		// move back towards the middle step by step
-	    if(move_to_zero) 
+		// while the wheel is let go, move back towards the middle step by step
+	    if(move_to_zero && data == 0) 
 		{
 			// Moves 0.04 toward the middle each frame, so full lock takes 25 frames. The clamp
 			// stops it crossing zero.

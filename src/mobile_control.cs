@@ -38,6 +38,11 @@ public class mobile_control : MonoBehaviour {
         interAd.LoadAd(request);
 	}
 	
+	// a new ad is made at each level start: free the old one when the level goes
+	void OnDestroy () {
+		interAd.Destroy();
+	}
+	
 	/// <summary>
 	/// data[0] is the level index and data[1] the stars earned; progress is saved only when it
 	/// improves.

@@ -226,8 +226,9 @@ public static class Engine {
 	internal static float time;
 	internal static readonly List<(MonoBehaviour b, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
 
-	// The old scene's objects go; statics and PlayerPrefs stay.
+	// The old scene's objects go, their started behaviours told OnDestroy; statics and PlayerPrefs stay.
 	static void Load(string name) {
+		foreach (MonoBehaviour b in objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.started).ToList()) b.Call("OnDestroy");
 		objects.Clear();
 		invokes.Clear();
 		Application.loadedLevel = Array.IndexOf(scenes, name);

@@ -16,5 +16,6 @@ namespace GoogleMobileAds.Api {
 		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 		public void LoadAd(AdRequest request) { loaded = true; Console.WriteLine("ad loaded: " + adUnitId); }
 		public void Show() { if (loaded) Console.WriteLine("ad shown: " + adUnitId); }
+		public void Destroy() { loaded = false; Console.WriteLine("ad destroyed: " + adUnitId); }
 	}
 }
