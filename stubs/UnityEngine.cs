@@ -228,7 +228,7 @@ public static class Engine {
 
 	// The old scene's objects go, their started behaviours told OnDestroy; statics and PlayerPrefs stay.
 	static void Load(string name) {
-		foreach (MonoBehaviour b in objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.started).ToList()) b.Call("OnDestroy");
+		foreach (MonoBehaviour b in Behaviours()) if (b.started) b.Call("OnDestroy");
 		objects.Clear();
 		invokes.Clear();
 		Application.loadedLevel = Array.IndexOf(scenes, name);
@@ -238,7 +238,7 @@ public static class Engine {
 
 	public static void Frame() {
 		time += Time.deltaTime;
-		List<MonoBehaviour> all = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+		List<MonoBehaviour> all = Behaviours();
 		foreach (MonoBehaviour b in all) if (On(b) != b.on) { b.on = !b.on; b.Call(b.on ? "OnEnable" : "OnDisable"); }
 		foreach (MonoBehaviour b in all) if (On(b) && !b.started) { b.started = true; b.Call("Start"); }
 		Run(all, "FixedUpdate");
@@ -249,6 +249,7 @@ public static class Engine {
 		if (pending != null) { string name = pending; pending = null; Load(name); }
 	}
 
+	static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
 	static bool On(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 	static void Run(List<MonoBehaviour> all, string method) { foreach (MonoBehaviour b in all) if (b.started && On(b)) b.Call(method); }
 }
