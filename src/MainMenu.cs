@@ -5,9 +5,9 @@ public class MainMenu : MonoBehaviour {
 	public static bool mainFrame, levelFrame, carFrame, setFrame, infoFrame;
 	public static bool AllowChangeColors, PickNowColor;
 	public static int levelsCountOld = 10, levelsCountNew = 16;
-	public UnityEngine.Color[] PaintColors;
+	public Color[] PaintColors;
 	public GameObject[] CarBodies;
-	public UnityEngine.Color LerpedColor;
+	public Color LerpedColor;
 	public static int carsCount = 6, CarInGarage;
 	public static int ColorPressed;
 	public static int controlType;
