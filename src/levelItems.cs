@@ -16,7 +16,7 @@ public class levelItems : MonoBehaviour {
 	/// </summary>
 	public void SetStars (int num) {
 		// Assumes levelProgressSet sits exactly three parents above this item.
-		levelProgressSet matScr = gameObject.transform.parent.parent.parent.GetComponent<levelProgressSet>();
+		levelProgressSet progressSet = gameObject.transform.parent.parent.parent.GetComponent<levelProgressSet>();
 		
 		starsLabel.text = string.Empty;
 		levelProgress = num;
@@ -24,7 +24,7 @@ public class levelItems : MonoBehaviour {
 		if (levelID != 1) {
 			// levels is zero-based while levelID starts at 1, so levelID-2 is the previous level,
 			// e.g. level 3 checks levels[1].
-			if (matScr.levels[levelID-2].levelProgress == 0) {
+			if (progressSet.levels[levelID-2].levelProgress == 0) {
 				levelNumberLabel.color = new Vector4(53f/255f, 53f/255f, 53f/255f, 1);
 			}else{
 				levelNumberLabel.color = new Vector4(1, 1, 1, 1);
@@ -48,22 +48,22 @@ public class levelItems : MonoBehaviour {
 	/// least one star.
 	/// </summary>
 	void OnClick () {
-		levelProgressSet matScr = gameObject.transform.parent.parent.parent.GetComponent<levelProgressSet>();
-		matScr.levelNum.text = levelID.ToString();
+		levelProgressSet progressSet = gameObject.transform.parent.parent.parent.GetComponent<levelProgressSet>();
+		progressSet.levelNum.text = levelID.ToString();
 		// activeLevel is zero-based, e.g. levelID 4 becomes 3.
 		MainMenu.activeLevel = levelID-1;
 
 		if (levelID != 1) {
-			if (matScr.levels[levelID-2].levelProgress == 0) {
-				matScr.lockSprite.SetActive(true);
-				matScr.NextButton.isEnabled = false;
+			if (progressSet.levels[levelID-2].levelProgress == 0) {
+				progressSet.lockSprite.SetActive(true);
+				progressSet.NextButton.isEnabled = false;
 			}else{
-				matScr.lockSprite.SetActive(false);
-				matScr.NextButton.isEnabled = true;
+				progressSet.lockSprite.SetActive(false);
+				progressSet.NextButton.isEnabled = true;
 			}
 		}else{
-			matScr.lockSprite.SetActive(false);
-			matScr.NextButton.isEnabled = true;
+			progressSet.lockSprite.SetActive(false);
+			progressSet.NextButton.isEnabled = true;
 		}
 	}
 }
