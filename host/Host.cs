@@ -16,7 +16,7 @@ public static class Host {
 	static bool loaded;
 
 	public static void Start() {
-		Engine.scenes = Enumerable.Range(0, 17).Select(i => i == 0 ? "menu" : "lvl_" + i).ToArray();
+		Engine.scenes = Enumerable.Range(0, MainMenu.levelsCountNew + 1).Select(i => i == 0 ? "menu" : "lvl_" + i).ToArray();
 		Engine.builder = name => { if (name == "menu") Menu(); else Level(); loaded = true; };
 		Application.LoadLevel(0);
 		Step();
@@ -100,7 +100,7 @@ public static class Host {
 
 	// Car0..Car5, each with a Body that renders; in the garage only Car0 is shown, in a level none.
 	static GameObject[] Cars(GameObject parent, out GameObject[] bodies) {
-		GameObject[] cars = Enumerable.Range(0, 6).Select(i => Make("Car" + i, parent, parent != null && i == 0)).ToArray();
+		GameObject[] cars = Enumerable.Range(0, MainMenu.carsCount).Select(i => Make("Car" + i, parent, parent != null && i == 0)).ToArray();
 		bodies = cars.Select(car => Make("Body", car)).ToArray();
 		foreach (GameObject body in bodies) body.AddComponent<Renderer>();
 		return cars;
@@ -138,7 +138,7 @@ public static class Host {
 		progress.lockSprite.SetActive(false);
 		progress.NextButton = Nav("Next", level).GetComponent<UIButton>();
 		GameObject grid = Make("Grid", Make("ScrollView", level));
-		progress.levels = Enumerable.Range(1, 16).Select(i => {
+		progress.levels = Enumerable.Range(1, MainMenu.levelsCountNew).Select(i => {
 			levelItems item = Button<levelItems>("Level" + i, grid);
 			item.levelID = i;
 			item.starsLabel = Label("Stars", item.gameObject, "");
@@ -153,7 +153,7 @@ public static class Host {
 		menu.PaintColors = colors;
 		rotation.target = turntable.transform;
 		UIButton go = Nav("Go", car).GetComponent<UIButton>();
-		UIButton[] paint = Enumerable.Range(0, 6).Select(i => Button<SelectColor>(i.ToString(), car).GetComponent<UIButton>()).ToArray();
+		UIButton[] paint = Enumerable.Range(0, colors.Length).Select(i => Button<SelectColor>(i.ToString(), car).GetComponent<UIButton>()).ToArray();
 		GameObject carLock = Sprite("CarLock", car), banner = Sprite("LockedBanner", car);
 		carLock.SetActive(false);
 		banner.SetActive(false);
